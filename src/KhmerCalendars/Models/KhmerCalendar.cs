@@ -36,6 +36,14 @@ namespace KhmerCalendars.Models
         public string DateString { get; set; }
 
     }
+    public class GregorianCalendar
+    {
+        public string Day { get; set; }
+        public string Month { get; set; }
+        public string Year { get; set; }
+        public string DayName { get; set; }
+        public string DateString { get; set; }
+    }
     public class NewYearDay
     {
         public string Day { get; set; }
