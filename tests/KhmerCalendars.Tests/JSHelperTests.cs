@@ -14,6 +14,7 @@ namespace KhmerCalendars.Tests
         {
             using (var js = new JSHelper())
             {
+                js.Run("1");
                 Assert.Equal("ready", js.Run("'ready'"));
                 string script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "khmer_calendars.js");
                 js.Run("eval(require('fs').readFileSync(" + JsonConvert.SerializeObject(script) + ", 'utf8'))");

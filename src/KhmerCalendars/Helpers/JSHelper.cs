@@ -30,7 +30,7 @@ namespace KhmerCalendars.Helpers
                 proc.BeginOutputReadLine();
                 proc.OutputDataReceived += (s, e) =>
                 {
-                    if (!string.IsNullOrEmpty(e.Data) && e.Data.Length > 2)
+                    if (!string.IsNullOrEmpty(e.Data) && e.Data.Length > 3)
                     {
                         // Keeps only the text between the first three characters and the last one.
                         // For example, a 6-character line yields its 4th and 5th characters.
@@ -56,7 +56,8 @@ namespace KhmerCalendars.Helpers
 
         public void Dispose()
         {
-            proc.Kill();
+            if (!proc.HasExited) proc.Kill();
+            proc.Dispose();
         }
     }
 }

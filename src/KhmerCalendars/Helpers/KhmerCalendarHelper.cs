@@ -65,8 +65,8 @@ namespace KhmerCalendars.Helpers
 	            </script>
             </body>
             </html>";
-                // input and button are only set once the document has loaded. Before then
-                // getKhmerCalendar finds them null. The temp script is deleted here because the
+                // input and button are only set once the document has loaded, which
+                // getKhmerCalendar waits for. The temp script is deleted here because the
                 // page has already read it.
                 webBrowser.DocumentCompleted += (s, e) =>
                 {
@@ -88,8 +88,9 @@ namespace KhmerCalendars.Helpers
 
             // "yyyy/MM/dd" is parsed by the page's JavaScript Date constructor. The click runs
             // submit(), which overwrites the same input with the JSON result, and that result is
-            // read back.
-            input.SetAttribute("value", date.ToString("yyyy/MM/dd"));
+            // read back, once the page has loaded (waiting at most 3 s).
+            System.Threading.SpinWait.SpinUntil(() => { Application.DoEvents(); return input != null; }, 3000);
+            input.SetAttribute("value", date.ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
             button.InvokeMember("click");
             return input.GetAttribute("value");
         }
@@ -97,7 +98,7 @@ namespace KhmerCalendars.Helpers
 
         public void Dispose()
         {
-
+            webBrowser.Dispose();
         }
         public static int GetEmbVersion()
         {
