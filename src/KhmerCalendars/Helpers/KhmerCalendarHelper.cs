@@ -31,18 +31,17 @@ namespace KhmerCalendars.Helpers
 
         private KhmerCalendarHelper()
         {
+            FixBrowserVersion();
+            webBrowser = new WebBrowser();
+            webBrowser.ObjectForScripting = true;
+            webBrowser.ScriptErrorsSuppressed = true;
+            // The bundled script is written to a temp file and loaded by file URL.
+            string tempCalendarJSFile = Path.GetTempFileName();
+            using (StreamWriter file = new StreamWriter(tempCalendarJSFile, false, Encoding.UTF8))
             {
-                FixBrowserVersion();
-                webBrowser = new WebBrowser();
-                webBrowser.ObjectForScripting = true;
-                webBrowser.ScriptErrorsSuppressed = true;
-                // The bundled script is written to a temp file and loaded by file URL.
-                string tempCalendarJSFile = Path.GetTempFileName();
-                using (StreamWriter file = new StreamWriter(tempCalendarJSFile, false, Encoding.UTF8))
-                {
-                    file.WriteLine(Resources.khmer_calendars);
-                }
-                webBrowser.DocumentText = @"
+                file.WriteLine(Resources.khmer_calendars);
+            }
+            webBrowser.DocumentText = @"
             <!DOCTYPE html>
             <html>
             <head>
@@ -65,19 +64,18 @@ namespace KhmerCalendars.Helpers
 	            </script>
             </body>
             </html>";
-                // input and button are only set once the document has loaded, which
-                // getKhmerCalendar waits for. The temp script is deleted here because the
-                // page has already read it.
-                webBrowser.DocumentCompleted += (s, e) =>
+            // input and button are only set once the document has loaded, which
+            // getKhmerCalendar waits for. The temp script is deleted here because the
+            // page has already read it.
+            webBrowser.DocumentCompleted += (s, e) =>
+            {
+                input = webBrowser.Document.GetElementById("input");
+                button = webBrowser.Document.GetElementById("button");
+                if (File.Exists(tempCalendarJSFile))
                 {
-                    input = webBrowser.Document.GetElementById("input");
-                    button = webBrowser.Document.GetElementById("button");
-                    if (File.Exists(tempCalendarJSFile))
-                    {
-                        File.Delete(tempCalendarJSFile);
-                    }
-                };
-            }
+                    File.Delete(tempCalendarJSFile);
+                }
+            };
         }
 
         /// <summary>
