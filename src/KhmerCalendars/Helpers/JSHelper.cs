@@ -38,7 +38,7 @@ namespace KhmerCalendars.Helpers
                     }
                 };
             }
-            catch (System.Exception ex)
+            catch (Exception)
             {
                 System.Windows.Forms.MessageBox.Show(outPutDirectory);
             }

@@ -125,7 +125,7 @@ namespace KhmerCalendars.Helpers
                 // ignored.
                 Registry.SetValue(@"HKEY_CURRENT_USER\Software\Microsoft\Internet Explorer\Main\FeatureControl\FEATURE_BROWSER_EMULATION", "WINWORD.exe", ver);
             }
-            catch (System.Exception ex)
+            catch (Exception)
             {
             }
         }
