@@ -1,8 +1,3 @@
-using Microsoft.Office.Tools.Word;
-using System;
-using Word = Microsoft.Office.Interop.Word;
-
-
 namespace Microsoft.Office.Interop.Word
 {
     /// <summary>
